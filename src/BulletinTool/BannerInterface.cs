@@ -1,0 +1,8 @@
+namespace BulletinTool{
+	public interface BannerInterface
+	{
+		void onInitBanner(BulletinBanner banner);
+
+		void onClickBanner();
+	}
+}

@@ -1,0 +1,7 @@
+namespace NodeCanvas.Framework
+{
+    public interface IUpdatable
+    {
+        void Update();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace RenderHeads.Media.AVProVideo
+{
+	public interface IMediaProducer
+	{
+		Texture GetTexture();
+		int GetTextureFrameCount();
+		bool RequiresVerticalFlip();
+	}
+}
