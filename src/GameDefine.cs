@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyARTool;
 /// <summary>
 /// unity全局定义
 /// </summary>

@@ -194,6 +194,7 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
     public void CheckAward()
     {
         SingletonUI<LoadingPanel>.Instance.Open();
+        SingletonBehaviour<MessageManager>.Instance.HttpSend(MsgUrl.MSG_Flyhb_EnvelopAward, CheckAwardOK, CheckAwardFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
     }
 
 

@@ -1,0 +1,4 @@
+public class Data_FlyhbData
+{
+	public string id;
+}

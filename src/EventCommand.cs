@@ -1,0 +1,4 @@
+public enum EventCommand
+{
+	RENDER_MAP
+}

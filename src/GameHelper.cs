@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameHelper
+{
+	public static RuntimePlatform GetPlatform()
+	{
+		return Application.platform;
+	}
+}

@@ -1,0 +1,5 @@
+public class HttpRespondData
+{
+	public string respond;
+	public EncryType encryType;
+}

@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public class jsondata_easyar_key
+{
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class user_info : NativeInfo
+{
+	public string customID;
+}
