@@ -4,11 +4,16 @@ using System;
 using EasyGameTemplate;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         Host.RegisterScene("map", Map);
+        Host.RegisterScene("flyhb", FlyHB);
+        Host.RegisterScene("flyhb2", FlyHB2);
+        Host.RegisterScene("scanscanscan", ScanScanScan);
+        Host.RegisterScene("cqartool", CqARTool);
+        Host.RegisterScene("mapnative", MapNative);
     }
 
     // An object whose component gets its inspector fields before Awake, as a scene file gives them.

@@ -33,6 +33,8 @@ namespace DG.Tweening
 		static readonly List<Tween> tweens = new List<Tween>();
 		static GameObject runner;
 
+		static DOTween() { Host.resets.Add(Reset); }
+
 		internal static Tweener Add(Transform target, float duration, Action<float> apply)
 		{
 			if (runner == null)

@@ -12,6 +12,8 @@ namespace EasyAR
 	{
 		public static string CameraPicture;
 
+		static ARHost() { Host.resets.Add(Reset); }
+
 		public static void Reset() { CameraPicture = null; }
 	}
 
