@@ -44,6 +44,7 @@ public static class Launcher
                 break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Host.Step(); break;
             case "gyro": Input.SetGyro(new Quaternion(F(a[1]), F(a[2]), F(a[3]), F(a[4]))); break;
+            case "tilt": Input.SetAcceleration(new Vector3(F(a[1]), F(a[2]), F(a[3]))); break;
             case "send":
                 GameObject target = GameObject.Find(a[1]) ?? throw new ArgumentException("no object " + a[1]);
                 string arg = string.Join(" ", a.Skip(3));

@@ -36,7 +36,7 @@ public static partial class Scenes
 
     public static RectTransform Canvas()
     {
-        var canvas = Make<RectTransform>("Canvas");
+        RectTransform canvas = Stretched("Canvas", null);
         canvas.gameObject.AddComponent<Canvas>();
         return canvas;
     }

@@ -110,7 +110,10 @@ namespace EasyAR
 				seen = System.IO.Path.GetFullPath(File.Exists(pic) || System.IO.Path.IsPathRooted(pic) ? pic : System.IO.Path.Combine(Application.streamingAssetsPath, pic));
 			targets.RemoveAll(t => t == null);
 			foreach (var t in targets.ToArray())
-				t.Track(seen != null && t.FullPath == seen, Mathf.Max(1, Mathf.Max(t.Size.x, t.Size.y) * 1.5f));
+				t.Track(seen != null && t.FullPath != null && Key(t.FullPath) == Key(seen), Mathf.Max(1, Mathf.Max(t.Size.x, t.Size.y) * 1.5f));
 		}
+
+		// A picture under the source tree's StreamingAssets is the same file as the program's copy.
+		static string Key(string path) { int i = path.LastIndexOf("StreamingAssets"); return i < 0 ? path : path.Substring(i); }
 	}
 }

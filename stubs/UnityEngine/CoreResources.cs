@@ -289,6 +289,8 @@ namespace UnityEngine
                 return copy;
             }
             Type type = v.GetType();
+            if (v is System.Runtime.CompilerServices.ITuple tuple && !type.IsValueType)
+                return Activator.CreateInstance(type, Enumerable.Range(0, tuple.Length).Select(i => CopyValue(tuple[i], map, stub)).ToArray());
             if (type.IsValueType || !(type.IsSerializable || type.Assembly == typeof(Object).Assembly)) return v;
             object clone = Activator.CreateInstance(type, true);
             CopyFields(v, clone, map, type);

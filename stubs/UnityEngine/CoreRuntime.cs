@@ -196,7 +196,7 @@ namespace UnityEngine
         public static IEnumerable<GameObject> Roots { get { return Engine.objects.Where(o => o && o.transform.parent == null).ToList(); } }
         public static void Reset()
         {
-            foreach (GameObject go in Engine.objects) go.destroyed = true;
+            foreach (GameObject go in Engine.objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             Engine.objects.Clear();
             Engine.behaviours.Clear();
             Engine.coroutines.Clear();
