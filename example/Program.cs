@@ -26,9 +26,10 @@ public static class Program
             Console.Error.WriteLine("usage: example [--server REPLIES.json] [--platform Android|IPhonePlayer] [--seed N] SCENE");
             return 2;
         }
-        using (GameServer gameServer = server == null ? null : new GameServer(server))
+        // Without a replies file the server stand-in answers nothing, so no request leaves this machine.
+        using (GameServer gameServer = server == null ? new GameServer(new Newtonsoft.Json.Linq.JObject()) : new GameServer(server))
         {
-            Launcher.Start(scene, gameServer?.Address, platform, seed);
+            Launcher.Start(scene, gameServer.Address, platform, seed);
             string line;
             while ((line = Console.ReadLine()) != null)
             {
