@@ -35,9 +35,7 @@ namespace UnityEngine
 
         public void Call(string method, params object[] args) { Answer<object>(method, args); }
         public T Call<T>(string method, params object[] args) { return Answer<T>(method, args); }
-        public void CallStatic(string method, params object[] args) { Answer<object>(method, args); }
         public T CallStatic<T>(string method, params object[] args) { return Answer<T>(method, args); }
-        public T Get<T>(string field) { return Answer<T>(field, null); }
         public T GetStatic<T>(string field) { return Answer<T>(field, null); }
         public void Dispose() { }
 

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class AnimationClip : Object
     {
-        public float length;
     }
 
     public class Animator : Behaviour
@@ -13,7 +12,6 @@ namespace UnityEngine
         [System.NonSerialized]
         Dictionary<string, bool> mBools = new Dictionary<string, bool>();
 
-        public float speed = 1f;
         public string currentState { get; private set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -30,11 +28,6 @@ namespace UnityEngine
         {
             bool v;
             return mBools.TryGetValue(name, out v) && v;
-        }
-
-        public void SetTrigger(string name)
-        {
-            mBools[name] = true;
         }
     }
 }

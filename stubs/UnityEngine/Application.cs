@@ -14,20 +14,14 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1; } }
     }
 
     public static class Application
     {
         public static RuntimePlatform platform { get; private set; } = RuntimePlatform.LinuxPlayer;
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static int quitCount { get; private set; }
         public static bool hasQuit { get { return quitCount > 0; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static string persistentDataPath { get { return Path.Combine(Path.GetTempPath(), "persistent"); } }
 
         public static void SetPlatform(RuntimePlatform p) { platform = p; }
         public static void Quit()
@@ -50,29 +44,16 @@ namespace UnityEngine
     {
         static void Write(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
         public static void Log(object message) { Write(message); }
-        public static void Log(object message, Object context) { Write(message); }
-        public static void LogWarning(object message) { Write(message); }
         public static void LogError(object message) { Write(message); }
-        public static void LogError(object message, Object context) { Write(message); }
-        public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(string.Format(format, args)); }
         public static void LogException(Exception e) { Write(e); }
     }
 
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        static T Get<T>(string key, T def) { return values.TryGetValue(key, out object v) && v is T t ? t : def; }
-        public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-        public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Screen

@@ -56,7 +56,6 @@ namespace UnityEngine
         {
             public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName, buildIndex = Engine.sceneNames.IndexOf(Engine.sceneName) }; }
             public static void LoadScene(string name) { Engine.pendingScene = name; }
-            public static void LoadScene(int index) { LoadScene(Engine.sceneNames[index]); }
         }
     }
 

@@ -18,17 +18,10 @@ namespace UnityEngine
         public int fingerId;
         public Vector2 position, deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
-        public Touch(TouchPhase phase, Vector2 position, int fingerId = 0)
-        {
-            this.phase = phase; this.position = position; this.fingerId = fingerId;
-            deltaPosition = Vector2.zero; tapCount = 1;
-        }
     }
 
     public class Gyroscope
     {
-        public bool enabled;
         public Quaternion attitude = Quaternion.identity;
     }
 
@@ -36,22 +29,16 @@ namespace UnityEngine
     {
         static Touch[] frameTouches = new Touch[0];
         static readonly Dictionary<int, Vector2> lastTouch = new Dictionary<int, Vector2>();
-        static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-        static bool touchHeld;
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        static readonly bool[] down = new bool[3];
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; private set; }
         public static Gyroscope gyro { get; private set; } = new Gyroscope();
         public static int touchCount { get { return frameTouches.Length; } }
-        public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
         public static Touch GetTouch(int index) { return frameTouches[index]; }
-        public static bool GetMouseButton(int b) { return held[b] || b == 0 && touchHeld; }
         public static bool GetMouseButtonDown(int b) { return down[b]; }
-        public static bool GetMouseButtonUp(int b) { return up[b]; }
-        public static bool GetKey(KeyCode k) { return keysDown.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
-        public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
 
         // Host API: the touches of the next frame. The first one also drives mouse button 0, as Unity's touch-mouse simulation does.
         public static void SetTouches(params Touch[] list)
@@ -68,18 +55,7 @@ namespace UnityEngine
             if (frameTouches.Length == 0) return;
             Touch p = frameTouches[0];
             mousePosition = p.position;
-            bool ended = p.phase == TouchPhase.Ended || p.phase == TouchPhase.Canceled;
-            touchHeld = !ended;
             down[0] |= p.phase == TouchPhase.Began;
-            up[0] |= ended;
-        }
-
-        public static void SetMouse(Vector3 position, bool pressed, int button = 0)
-        {
-            mousePosition = position;
-            if (pressed && !held[button]) down[button] = true;
-            if (!pressed && held[button]) up[button] = true;
-            held[button] = pressed;
         }
 
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
@@ -90,19 +66,14 @@ namespace UnityEngine
         public static void EndFrame()
         {
             frameTouches = new Touch[0];
-            touchHeld = false;
-            for (int i = 0; i < 3; i++) down[i] = up[i] = false;
-            keysUp.Clear();
-            keysUp.UnionWith(keysDown);
+            for (int i = 0; i < 3; i++) down[i] = false;
             keysDown.Clear();
         }
 
         public static void Reset()
         {
             EndFrame();
-            keysUp.Clear();
             lastTouch.Clear();
-            for (int i = 0; i < 3; i++) held[i] = false;
             mousePosition = acceleration = Vector3.zero;
             gyro = new Gyroscope();
         }

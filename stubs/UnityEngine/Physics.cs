@@ -33,7 +33,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public float distance { get; set; }
         public Collider collider { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public class Collider : Component
@@ -86,7 +85,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
@@ -119,22 +117,6 @@ namespace UnityEngine
         static readonly string[] builtIn = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
         static Dictionary<string, int> userLayers = new Dictionary<string, int>();
 
-        int mMask;
-
-        public int value { get { return mMask; } set { mMask = value; } }
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.mMask;
-        }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask m = new LayerMask();
-            m.mMask = intVal;
-            return m;
-        }
-
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName))
@@ -156,36 +138,6 @@ namespace UnityEngine
                 userLayers[layerName] = i;
             }
             return i;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer >= 0 && layer < builtIn.Length)
-            {
-                return builtIn[layer] ?? "";
-            }
-            foreach (KeyValuePair<string, int> kv in userLayers)
-            {
-                if (kv.Value == layer)
-                {
-                    return kv.Key;
-                }
-            }
-            return "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0)
-                {
-                    mask |= 1 << l;
-                }
-            }
-            return mask;
         }
 
         public static void Reset()

@@ -24,8 +24,6 @@ namespace UnityEngine
     {
         Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
 
-        public Color color = Color.white;
-
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetTexture(string name, Texture value)
@@ -60,8 +58,6 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
-        public int fontSize;
     }
 
     public class Texture : Object
@@ -117,16 +113,6 @@ namespace UnityEngine
             x = Math.Clamp(x, 0, mWidth - 1);
             y = Math.Clamp(y, 0, mHeight - 1);
             return mPixels[y * mWidth + x];
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            Array.Copy(colors, mPixels, Math.Min(colors.Length, mPixels.Length));
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])mPixels.Clone();
         }
 
         public void Apply()

@@ -41,8 +41,6 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1 : 0; } }
         public string error { get { return done ? failure : null; } }
         public byte[] bytes { get { return done ? body : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }

@@ -66,8 +66,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> calls = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.RemoveAll(c => c.Equals(call)); }
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke()
 		{
