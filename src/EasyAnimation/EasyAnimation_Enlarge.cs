@@ -58,35 +58,12 @@ namespace EasyAnimation
 			transform.localScale = Vector3.one * Ease(isReverse ? 1 - t : t);
 		}
 
+		// The views ask for BackEaseOut; any other curve runs linear.
 		private float Ease(float t)
 		{
 			const float c1 = 1.70158f, c3 = c1 + 1;
 			float u = 1 - t;
-			switch (easetype)
-			{
-				case EaseActionMethod.SineEaseIn: return 1 - (float)Math.Cos(t * Math.PI / 2);
-				case EaseActionMethod.SineEaseOut: return (float)Math.Sin(t * Math.PI / 2);
-				case EaseActionMethod.SineEaseInOut: return (1 - (float)Math.Cos(t * Math.PI)) / 2;
-				case EaseActionMethod.BounceEaseOut: return Bounce(t);
-				case EaseActionMethod.BackEaseOut: return 1 - c3 * u * u * u + c1 * u * u;
-				case EaseActionMethod.BackEaseIn: return c3 * t * t * t - c1 * t * t;
-				case EaseActionMethod.CubicEaseOut: return 1 - u * u * u;
-				case EaseActionMethod.CubicEaseIn: return t * t * t;
-				case EaseActionMethod.CubicEaseInOut: return t < 0.5f ? 4 * t * t * t : 1 - 4 * u * u * u;
-				default: return t;
-			}
-		}
-
-		private static float Bounce(float t)
-		{
-			const float n = 7.5625f, d = 2.75f;
-			if (t < 1 / d)
-				return n * t * t;
-			if (t < 2 / d)
-				return n * (t -= 1.5f / d) * t + 0.75f;
-			if (t < 2.5f / d)
-				return n * (t -= 2.25f / d) * t + 0.9375f;
-			return n * (t -= 2.625f / d) * t + 0.984375f;
+			return easetype == EaseActionMethod.BackEaseOut ? 1 - c3 * u * u * u + c1 * u * u : t;
 		}
 	}
 }
