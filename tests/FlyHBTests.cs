@@ -28,7 +28,6 @@ public class FlyHBTests
     }
 
     static void Reply(Play play, string path, string json) { play.Server.SetReply(path, JToken.Parse(json)); }
-    static int Asked(Play play, string path) { return play.Server.Requests.Count(r => r.Path == path); }
     static bool SoundPlayed() { return SingletonBehaviour<SoundManager>.Instance.mSounds.Any(s => s.clip && s.clip.name == "hongbao-open"); }
 
     [Fact]
@@ -50,7 +49,7 @@ public class FlyHBTests
             Assert.True(play.Shown("Canvas/Open"));
             play.Do("click Canvas/Open", "wait 3.5");
             Assert.True(SoundPlayed());
-            Assert.Equal(1, Asked(play, "/redPocket/openRedPocket"));
+            Assert.Equal(1, play.Asked("/redPocket/openRedPocket"));
             Assert.True(play.Shown("Canvas/AwardView/Award"));
             Assert.Contains("\"10元代金券\"", play.Screen);
             Assert.False(play.Shown("Canvas/AwardView/Miss"));
@@ -69,7 +68,7 @@ public class FlyHBTests
             Assert.True(play.Shown("mainui/NoticePanel"));
             Reply(play, "/redPocket/openRedPocket", "{ 'flag': '1', 'result': '10000' }");
             play.Do("click mainui/NoticePanel/OK", "wait 1");
-            Assert.Equal(2, Asked(play, "/redPocket/openRedPocket"));
+            Assert.Equal(2, play.Asked("/redPocket/openRedPocket"));
             Assert.True(play.Shown("Canvas/AwardView/Miss"));
             Assert.False(play.Shown("Canvas/AwardView/Award"));
         }
@@ -88,12 +87,12 @@ public class FlyHBTests
             GameServer.Request report = play.Server.Requests.Single(r => r.Path == "/util/reportEnvelopeMsg");
             Assert.Equal("e1", report.Query["eId"]);
             Assert.Equal("7", report.Query["pid"]);
-            Assert.Equal(1, Asked(play, "/redPocket/openRedPocket"));
+            Assert.Equal(1, play.Asked("/redPocket/openRedPocket"));
             Assert.Contains("mainui/prizepanel/award_flux/Value \"10元话费\"", play.Screen);
             Assert.Null(play.Find("flyhb0"));
             play.Do("click mainui/prizepanel/award_flux/Image", "wait 1");
             Assert.False(play.Shown("mainui/prizepanel"));
-            Assert.Equal(2, Asked(play, "/util/findEnvelopMsg"));
+            Assert.Equal(2, play.Asked("/util/findEnvelopMsg"));
             Assert.True(play.Shown("flyhb0"));
         }
     }
@@ -140,7 +139,7 @@ public class FlyHBTests
                 Assert.True(play.Shown("mainui/NoticePanel"));
                 play.Server.SetReply(reply.Name, reply.Value);
                 play.Do("click mainui/NoticePanel/OK", "wait 1");
-                Assert.Equal(2, Asked(play, reply.Name));
+                Assert.Equal(2, play.Asked(reply.Name));
             }
             Assert.False(play.Shown("mainui/NoticePanel"));
             Assert.True(play.Shown("mainui/prizepanel/award_coupon"));

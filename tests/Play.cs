@@ -20,6 +20,7 @@ public sealed class Play : IDisposable
     public string Screen { get { return Launcher.Screen(); } }
     public void Do(params string[] commands) { foreach (string c in commands) Launcher.Command(c); }
     public GameObject Find(string path) { return Launcher.FindPath(path); }
+    public int Asked(string path) { return Server.Requests.Count(r => r.Path == path); }
     public bool Shown(string path) { GameObject go = Find(path); return go && go.activeInHierarchy; }
     public void Dispose() { Server.Dispose(); }
 }

@@ -32,7 +32,6 @@ public class ScanTests
         play.Do("tap " + at.Groups[1] + " " + at.Groups[2], "wait 2");
     }
 
-    static int Asked(Play play, string path) { return play.Server.Requests.Count(r => r.Path == path); }
 
     [Fact]
     public void Scan_FindPictureTapBagGetsAward()
@@ -45,7 +44,7 @@ public class ScanTests
             play.Do("wait 2");
             Assert.True(Vector3.Distance(new Vector3(-1, 0, 12), play.Find("scantarget/qiandai").transform.position) < 0.01f);
             TapBag(play);
-            Assert.Equal(1, Asked(play, "/scanner/award"));
+            Assert.Equal(1, play.Asked("/scanner/award"));
             Assert.True(play.Shown(P + "AwardPanel"));
             Assert.Contains("Desc \"恭喜你获得 精美礼品一份\"", play.Screen);
         }
@@ -62,7 +61,7 @@ public class ScanTests
             Assert.False(play.Shown(P + "AwardPanel"));
             play.Server.SetReply("/scanner/award", JToken.Parse("{ 'flag': '1', 'result': '10000', 'msg': '' }"));
             play.Do("click mainui/NoticePanel/OK", "wait 1");
-            Assert.Equal(2, Asked(play, "/scanner/award"));
+            Assert.Equal(2, play.Asked("/scanner/award"));
             Assert.Contains("Desc \"抱歉，差一点就中奖了！\"", play.Screen);
         }
     }
@@ -108,7 +107,7 @@ public class ScanTests
             string url = play.Server.Address + "/award.html";
             play.Find(P + "AwardPanel").GetComponent<CatAwardPanel>().url = url;
             play.Do("click " + P + "AwardPanel/Close", "wait 1");
-            Assert.Equal(1, Asked(play, "/award.html"));
+            Assert.Equal(1, play.Asked("/award.html"));
             Assert.True(play.Shown("Canvas/UIparent/MainView"));
         }
     }
