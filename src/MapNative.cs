@@ -110,7 +110,7 @@ public class MapNative
 
     public void MoveToLatLngAnimation(LocationCoor lastloction,LocationCoor location)
     {
-        if(lastloction.latitude == location.latitude ||lastloction.longitude == location.longitude)
+        if(lastloction.latitude == location.latitude &&lastloction.longitude == location.longitude)
         {
             Debug.LogError("Sam");
             return;

@@ -13,8 +13,6 @@ public class OpcodeManager : SingletonBehaviour<OpcodeManager>
 	public void SendOperate()
 	{
 		int count = opcode.opcode_infos.Count;
-		if (count == 0)
-			return;
 		opcode.time = ((int)Time.time).ToString();
 		user_info user = Singleton<GlobalDataManager>.Instance.global_user_info;
 		SingletonBehaviour<MessageManager>.Instance.HttpSend(MsgUrl.MSG_UserOperate,

@@ -140,6 +140,7 @@ public class ScanMainLogic : MonoBehaviour
     {
 
         ScanPanel.AwardPanel.GetComponent<CatAwardPanel>().DescText.text = name;
+        ScanPanel.AwardPanel.GetComponent<CatAwardPanel>().url = url;
         
         ScanPanel.AwardPanel.SetActive(true);
      

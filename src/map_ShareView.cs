@@ -15,6 +15,10 @@ public class map_ShareView : map_baseBackView
         qqShareBtn.onClick.AddListener(onClick_QQ);
         weChatShareBtn.onClick.AddListener(onClickWeChat);
     }
+    private void OnDestroy()
+    {
+        SingletonBehaviour<NativeManager>.Instance.removeAction("share", shareSuccess);
+    }
     public override void View_Enable()
     {
         base.View_Enable();

@@ -228,12 +228,18 @@ public class LobbyTests
             play.Do("click " + V + "TipView/Right", "wait 1", "click " + V + "ShareView/Panel/QQ", "wait 1");
             Assert.False(play.Shown(V + "ShareView"));
             Assert.Contains("currentActivity.ShareSdk(抓红包赢礼品, 到活动门店抓红包，分享后可多玩一次, https://example.com/share, 1)", AndroidJavaObject.Calls);
+            play.Do("click " + V + "ActivityListView/Close", "wait 1", "click " + V + "MainView/Scan", "wait 1", "click " + V + "GameHintView/Panel/Join", "wait 1");
+            play.Do("click mainui/scanscanscanpanel/Exit", "wait 2");
+            OpenRegion(play);
+            play.Do("click " + V + "ActivityListView/List/activityBanner(Clone)", "wait 1", "click " + V + "TipView/Right", "wait 1", "click " + V + "ShareView/Panel/QQ", "wait 1");
             play.Do("send NativeManager MessageEvent {\"msgTable\":\"share\",\"msgValue\":\"1\"}", "wait 1");
+            Assert.Equal(1, play.Asked("/redPocket/share"));
             Assert.Equal("/redPocket/share", Last(play).Path);
             Assert.Equal("c1", Last(play).Query["customerId"]);
             Assert.Equal("分享成功!", T(play, "TipView/Tip"));
             play.Do("send NativeManager MessageEvent {\"msgTable\":\"share\",\"msgValue\":\"0\"}", "wait 1");
             Assert.Equal("分享失败!", T(play, "TipView/Tip"));
+            Assert.Equal(1, play.Asked("/redPocket/share"));
         }
     }
 

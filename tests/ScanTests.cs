@@ -103,9 +103,8 @@ public class ScanTests
             entry.treasureIds = new[] { 1 };
             entry.EnterScanScanScanGame();
             play.Do("wait 1");
+            play.Server.SetReply("/scanner/award", JToken.Parse("{ 'flag': '1', 'result': '1', 'msg': '" + play.Server.Address + "/award.html' }"));
             TapBag(play);
-            string url = play.Server.Address + "/award.html";
-            play.Find(P + "AwardPanel").GetComponent<CatAwardPanel>().url = url;
             play.Do("click " + P + "AwardPanel/Close", "wait 1");
             Assert.Equal(1, play.Asked("/award.html"));
             Assert.True(play.Shown("Canvas/UIparent/MainView"));
@@ -141,10 +140,8 @@ public class ScanTests
             Assert.Contains("currentActivity.CallARData({\"ar_name\":\"ar2\",\"longitude\":\"104.1\",\"latitude\":\"30.5\"})", AndroidJavaObject.Calls);
             Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.Contains("\"ar1\""));
 
-            SingletonBehaviour<OpcodeManager>.Instance.RecordOperate("clickScan");
-            string exit = "send NativeManager MessageEvent {\"msgTable\":\"artool_system\",\"msgValue\":\"exit\"}";
-            play.Do(exit, "wait 1", exit, "wait 1");
-            Assert.Contains("clickScan", play.Server.Requests.Single(r => r.Path == "/plugout/saveUserOperate").Query["opCode"]);
+            play.Do("send NativeManager MessageEvent {\"msgTable\":\"artool_system\",\"msgValue\":\"exit\"}", "wait 1");
+            Assert.Matches("^\\{\"time\":\"\\d+\",\"opcode_infos\":\\[\\]\\}$", play.Server.Requests.Single(r => r.Path == "/plugout/saveUserOperate").Query["opCode"]);
 
             play.Do("send cqartool_Manager overGame");
             Assert.Contains("currentActivity.QuitPlug(false)", AndroidJavaObject.Calls);

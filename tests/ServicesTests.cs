@@ -202,7 +202,11 @@ public class ServicesTests
             Assert.InRange(centre.latitude, 30.5001, 30.5009);
             play.Do("wait 0.5");
             Near(new Vector3(540, 960), native.FromLocationToScreen(to.latitude, to.longitude));
-            native.MoveToLatLngAnimation(to, new LocationCoor(to.latitude, 0));
+            to = new LocationCoor(to.latitude, 104.009);
+            native.MoveToLatLngAnimation(new LocationCoor(to.latitude, 104.002), to);
+            play.Do("wait 0.5");
+            Near(new Vector3(540, 960), native.FromLocationToScreen(to.latitude, to.longitude));
+            native.MoveToLatLngAnimation(from, from);
             play.Do("wait 0.5");
             Near(new Vector3(540, 960), native.FromLocationToScreen(to.latitude, to.longitude));
 
