@@ -17,7 +17,7 @@ public class LobbyTests
         + "'/scanner/location':{'flag':'1','result':[" + Near + "," + Far + "]},'/redPocket/getTime':{'flag':'1','result':'1'},"
         + "'/redPocket/share':{'flag':'1'},'/map.html':'<html></html>'}";
 
-    public LobbyTests() { map_GlobaMessage.instance.isMaptip = false; }
+    public LobbyTests() { map_GlobaMessage.instance.isMaptip = false; Singleton<GlobalDataManager>.Instance.enter_scene_info = null; }
 
     static Play Lobby(string platform = null)
     {
@@ -229,7 +229,7 @@ public class LobbyTests
             Assert.False(play.Shown(V + "ShareView"));
             Assert.Contains("currentActivity.ShareSdk(抓红包赢礼品, 到活动门店抓红包，分享后可多玩一次, https://example.com/share, 1)", AndroidJavaObject.Calls);
             play.Do("click " + V + "ActivityListView/Close", "wait 1", "click " + V + "MainView/Scan", "wait 1", "click " + V + "GameHintView/Panel/Join", "wait 1");
-            play.Do("click mainui/scanscanscanpanel/Exit", "wait 2");
+            play.Do("click mainui/scanscanscanpanel/Exit", "wait 1");
             OpenRegion(play);
             play.Do("click " + V + "ActivityListView/List/activityBanner(Clone)", "wait 1", "click " + V + "TipView/Right", "wait 1", "click " + V + "ShareView/Panel/QQ", "wait 1");
             play.Do("send NativeManager MessageEvent {\"msgTable\":\"share\",\"msgValue\":\"1\"}", "wait 1");
