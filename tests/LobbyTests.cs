@@ -168,6 +168,12 @@ public class LobbyTests
         play.Do("click " + V + "MainView/Map/Jinjiang", "wait 1", "click " + V + "GameHintView/Panel/Join", "wait 1");
     }
 
+    // From an open region's store list: back to the main view, then Scan and the game hint's Join.
+    static void EnterScanGame(Play play)
+    {
+        play.Do("click " + V + "ActivityListView/Close", "wait 1", "click " + V + "MainView/Scan", "wait 1", "click " + V + "GameHintView/Panel/Join", "wait 1");
+    }
+
     [Fact]
     public void StoreBannerNearWithCountOpensRedPocketHint()
     {
@@ -207,7 +213,7 @@ public class LobbyTests
         {
             OpenRegion(play);
             Assert.False(play.Shown(V + "GameHintView"));
-            play.Do("click " + V + "ActivityListView/Close", "wait 1", "click " + V + "MainView/Scan", "wait 1", "click " + V + "GameHintView/Panel/Join", "wait 1");
+            EnterScanGame(play);
             Assert.Equal("scanscanscan", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
             Assert.False(play.Shown("GameManager"));
             enter_scene_info info = Singleton<GlobalDataManager>.Instance.enter_scene_info;
@@ -228,7 +234,7 @@ public class LobbyTests
             play.Do("click " + V + "TipView/Right", "wait 1", "click " + V + "ShareView/Panel/QQ", "wait 1");
             Assert.False(play.Shown(V + "ShareView"));
             Assert.Contains("currentActivity.ShareSdk(抓红包赢礼品, 到活动门店抓红包，分享后可多玩一次, https://example.com/share, 1)", AndroidJavaObject.Calls);
-            play.Do("click " + V + "ActivityListView/Close", "wait 1", "click " + V + "MainView/Scan", "wait 1", "click " + V + "GameHintView/Panel/Join", "wait 1");
+            EnterScanGame(play);
             play.Do("click mainui/scanscanscanpanel/Exit", "wait 1");
             OpenRegion(play);
             play.Do("click " + V + "ActivityListView/List/activityBanner(Clone)", "wait 1", "click " + V + "TipView/Right", "wait 1", "click " + V + "ShareView/Panel/QQ", "wait 1");
