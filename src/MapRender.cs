@@ -71,5 +71,6 @@ public class MapRender : MonoBehaviour
         {
             RenderTexture.active = null;
         }
+        Destroy(mMapTexture);
     }
 }

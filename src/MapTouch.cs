@@ -13,11 +13,13 @@ public class MapTouch: MonoBehaviour
     protected Vector2 mTouchOnePoint;
     protected Vector2 mTouchTwoPoint;
     protected float mMapDegree;
+    protected bool mCompassOpened;
 
     public void OnInit(MapManager manager)
     {
         mMapManager = manager;
 
+        mCompassOpened = mEnableRotationMap;
         if (mEnableRotationMap)
         {
             OpenCompass(true);
@@ -180,7 +182,7 @@ public class MapTouch: MonoBehaviour
 
     public void OnRelease()
     {
-        if (mEnableRotationMap)
+        if (mCompassOpened)
         {
             OpenCompass(false);
         }

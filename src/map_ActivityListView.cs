@@ -69,7 +69,7 @@ public class map_ActivityListView : GameViewAbstract
             });
             if (jsonData.flag == "1")
             {
-                StartCoroutine(showBanner(activityData));
+                StartCoroutine("showBanner", activityData);
             }
         }, map_GameManager.Instance.httpErr, name , string.Empty);
 

@@ -179,7 +179,11 @@ public class map_MainView : GameViewAbstract
                 map_ActivityBannerData banner = new map_ActivityBannerData(oa);
                 _banners.Add(banner);
             });
-            if (_banners[0].distance <= localtionDistance)
+            if (_banners.Count == 0)
+            {
+                map_GameManager.Instance.gameViewManager.OpenView<map_TipView>(MapView.TipView.ToString()).ShowSingeCloseTip("当前位置没有发现活动地点");
+            }
+            else if (_banners[0].distance <= localtionDistance)
             {
                 map_GameManager.Instance.gameViewManager.OpenView<map_GameHintView>(MapView.GameHintView.ToString()).Init("扫一扫");
             }
@@ -195,7 +199,7 @@ public class map_MainView : GameViewAbstract
                   () =>
                   {
                       SingletonBehaviour<OpcodeManager>.Instance.RecordOperate("clickGuide");
-                      SingletonBehaviour<WebManager>.Instance.Open(string.Format("{0}/map.html?region={1}&storeId={2}", GameConfig.cServerAddress, this.name, _banners[0].store_num), true); ;
+                      SingletonBehaviour<WebManager>.Instance.Open(string.Format("{0}/map.html?region={1}&storeId={2}", GameConfig.cServerAddress, string.Empty, _banners[0].store_num), true); ;
                   }, "返回", "地图指引");
             }
         },

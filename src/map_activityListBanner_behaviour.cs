@@ -27,7 +27,11 @@ public class map_activityListBanner_behaviour : BannerInterface
                 activityData.Add(storeData);
             });
             /// 固定显示第一位门店
-            if (activityData[0].distance <= map_GameManager.Instance.gameViewManager.GetView<map_MainView>(MapView.MainView.ToString()).localtionDistance)
+            if (activityData.Count == 0)
+            {
+                map_GameManager.Instance.gameViewManager.OpenView<map_TipView>(MapView.TipView.ToString()).ShowSingeCloseTip("当前位置没有发现活动地点");
+            }
+            else if (activityData[0].distance <= map_GameManager.Instance.gameViewManager.GetView<map_MainView>(MapView.MainView.ToString()).localtionDistance)
             { /// 获取游戏次数
                 getGameCount();
             }

@@ -126,7 +126,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void ScanEntryFarStoreGuidesToMapAndOtherFlagShowsMsg()
+    public void ScanEntryFarOrNoStoreShowsTipsAndOtherFlagShowsMsg()
     {
         using (var play = Lobby())
         {
@@ -136,6 +136,9 @@ public class LobbyTests
             play.Do("click " + V + "TipView/Right", "wait 1");
             Assert.Equal("/map.html", Last(play).Path);
             Assert.Equal("S002", Last(play).Query["storeId"]);
+            play.Server.SetReply("/scanner/location", J("{'flag':'1','result':[]}"));
+            play.Do("click " + V + "MainView/Scan", "wait 1");
+            Assert.Equal("当前位置没有发现活动地点", T(play, "TipView/Tip"));
             play.Server.SetReply("/scanner/getTime", J("{'flag':'0','msg':'今日次数已用完'}"));
             play.Do("click " + V + "MainView/Scan", "wait 1");
             Assert.Equal("今日次数已用完", T(play, "TipView/Tip"));
@@ -203,6 +206,9 @@ public class LobbyTests
             play.Do("click " + V + "TipView/Right", "wait 1");
             Assert.Equal("/map.html", Last(play).Path);
             Assert.Equal("S002", Last(play).Query["storeId"]);
+            play.Server.SetReply("/scanner/location", J("{'flag':'1','result':[]}"));
+            play.Do("click " + V + "ActivityListView/List/activityBanner(Clone)", "wait 1");
+            Assert.Equal("当前位置没有发现活动地点", T(play, "TipView/Tip"));
         }
     }
 
