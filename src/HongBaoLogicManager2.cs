@@ -64,7 +64,8 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
                         print("flying in lock");
 
                         uiAnimator.Play("aimed");
-                        openHBWaitTime -= 0.01f;
+                        if (openHBWaitTime < 100f)
+                            openHBWaitTime -= 0.01f;
                         if (openHBWaitTime < 0)
                         {
                             openHBWaitTime = 9;
@@ -91,7 +92,7 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
 
 
                     }
-                    else
+                    else if (!TargetInLockArea())
                     {
                         uiAnimator.Play("idle");
                         openHBWaitTime = 1;
@@ -153,6 +154,10 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
             envelop = myEnvelop;
             sendEnvelopFlag = true;
             checkHongBaoState(1);
+        }
+        else
+        {
+            SendFindEnvelopFaild(respond);
         }
     }
     private void SendFindEnvelopFaild(HttpRespondData respond)
@@ -363,12 +368,13 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
     #region  Award
     public void OpenAward(jsondata_award award)
     {
-        Data_Award dataAward = mAward[award.result.prizeId];
+        Data_Award dataAward;
+        mAward.TryGetValue(award.result.prizeId, out dataAward);
         prizeId = award.result.prizeId;
-        Debug.Log("dataaward:desc:" + dataAward.award_desc + " descurl:" + dataAward.award_desc_url + " id:" + dataAward.award_id + " res:" + dataAward.award_res + " type:" + dataAward.award_type);
-        Debug.Log("prizeId = " + award.result.prizeId + "dataAward.award_res" + dataAward.award_res);
-        if (award.flag == "1")
+        if (award.flag == "1" && dataAward != null)
         {
+            Debug.Log("dataaward:desc:" + dataAward.award_desc + " descurl:" + dataAward.award_desc_url + " id:" + dataAward.award_id + " res:" + dataAward.award_res + " type:" + dataAward.award_type);
+            Debug.Log("prizeId = " + award.result.prizeId + "dataAward.award_res" + dataAward.award_res);
             if (dataAward.award_type == "3")//ems
             {
                 print("award type = 3");
@@ -400,6 +406,10 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
                     OpenPrizePanel(dataAward.award_res,string.Empty,GetFindEnvelop);
                 }
             }
+        }
+        else
+        {
+            OpenPrizePanel("award_miss", string.Empty, GetFindEnvelop);
         }
     }
 

@@ -73,7 +73,7 @@ public class ImageTargetType1 : EasyAR.ImageTargetBaseBehaviour
     private void OnAblityTrigger()//功能触发
     {
         Debug.Log("功能触发:" );
-        if (AblityTrigger != null)
+        if (AblityTrigger != null && !IsTriggered)
         {
 
             StartCoroutine(ShowQianDaiAni());

@@ -17,7 +17,7 @@ public class Move : MonoBehaviour
     void Update()
     {
         transform.localPosition = Vector3.Lerp(mStartPosoition, Vector3.down * distanct + new Vector3(-1f, 0, 0), (time += Time.deltaTime));
-        transform.localScale = Vector3.Lerp(mStartLocal, Vector3.one, (time += Time.deltaTime));
+        transform.localScale = Vector3.Lerp(mStartLocal, Vector3.one, time);
     }
 
     public void ResetPosition()

@@ -94,6 +94,23 @@ public class FlyHBTests
             Assert.False(play.Shown("mainui/prizepanel"));
             Assert.Equal(2, play.Asked("/util/findEnvelopMsg"));
             Assert.True(play.Shown("flyhb0"));
+            Reply(play, "/redPocket/openRedPocket", "{ 'flag': '1', 'result': { 'prizeId': 99 } }");
+            Catch(play, "flyhb0");
+            play.Do("click mainui/prizepanel/award_miss/Image", "wait 1");
+            Assert.Equal(3, play.Asked("/util/findEnvelopMsg"));
+        }
+    }
+
+    [Fact]
+    public void FlyHB2_EnvelopeInSightOpensWhileAnotherIsOnScreen()
+    {
+        using (var play = Enter("flyhb2", "'/util/findEnvelopMsg': { 'flag': '1', 'result': [ { 'type': '1', 'envelopID': 'e1', 'id': '7' }, { 'type': '1', 'envelopID': 'e2', 'id': '8' } ] }"))
+        {
+            Transform first = play.Find("flyhb0").transform;
+            Vector3 dir = first.position - Camera.main.transform.position;
+            play.Find("flyhb1").transform.position = first.position + Vector3.Cross(dir, Vector3.up).normalized * 3;
+            Catch(play, "flyhb0");
+            Assert.Equal("e1", play.Server.Requests.Single(r => r.Path == "/util/reportEnvelopeMsg").Query["eId"]);
         }
     }
 
@@ -135,7 +152,7 @@ public class FlyHBTests
             JObject replies = JObject.Parse("{" + Find + ", '/redPocket/openRedPocket': { 'flag': '1', 'result': { 'prizeId': 1 } } }");
             foreach (JProperty reply in replies.Properties())
             {
-                if (reply.Name == "/util/reportEnvelopeMsg") Catch(play, "flyhb0");
+                if (reply.Name == "/util/reportEnvelopeMsg") { Catch(play, "flyhb0"); play.Do("wait 175"); }
                 Assert.True(play.Shown("mainui/NoticePanel"));
                 play.Server.SetReply(reply.Name, reply.Value);
                 play.Do("click mainui/NoticePanel/OK", "wait 1");

@@ -41,7 +41,7 @@ public class ScanTests
             play.Do("wait 1", Pic, "wait 1");
             Assert.False(play.Shown(P + "ScanPanel"));
             Assert.False(play.Shown("scantarget/qiandai"));
-            play.Do("wait 2");
+            play.Do("wait 2.5");
             Assert.True(Vector3.Distance(new Vector3(-1, 0, 12), play.Find("scantarget/qiandai").transform.position) < 0.01f);
             TapBag(play);
             Assert.Equal(1, play.Asked("/scanner/award"));
