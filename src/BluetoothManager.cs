@@ -86,7 +86,7 @@ public class BluetoothManager : SingletonBehaviour<BluetoothManager>
         WWW request = new WWW(cServer + EscapeQueryValue(device) + "&phoneNum=" + EscapeQueryValue(Singleton<GlobalDataManager>.Instance.global_user_info.customID));
         yield return request;
         //只有result返回1才是正常的数据，并且成功扫描了蓝牙beacon
-        if (mScanStep == ScanStep.SS_Scaning && request.text.Equals("1"))
+        if (mScanStep == ScanStep.SS_Scaning && mScanDevices.Contains(device) && request.text.Equals("1"))
         {
             ScanSuccess(device);
         }

@@ -115,9 +115,7 @@ public class SoundManager : SingletonBehaviour<SoundManager>
         }
         else
         {
-            // Play's argument is a delay in samples at 44.1 kHz, so delay here scales with clip
-            // length rather than seconds; a 88200-sample clip with delay 0.5 gives 44100 samples.
-            audio.Play((ulong)(audioClip.samples * delay));
+            audio.PlayDelayed(delay);
         }
     }
 

@@ -291,13 +291,13 @@ public class UIManager : SingletonBehaviour<UIManager>
         {
             anchorMin = new Vector2(0, 1);
             anchorMax = new Vector2(1, 1);
-            rect.sizeDelta = Vector2.zero;
+            rect.sizeDelta = new Vector2(0, rect.sizeDelta.y);
         }
         else if (anchor == Anchor.Center_Horizontal_Full_Screen)
         {
             anchorMin = new Vector2(0, 0.5f);
             anchorMax = new Vector2(1, 0.5f);
-            rect.sizeDelta = Vector2.zero;
+            rect.sizeDelta = new Vector2(0, rect.sizeDelta.y);
         }
         // Anchors not matched by any branch stay at zero, pinning the panel to the bottom-left
         // corner.

@@ -48,11 +48,11 @@ public class ServicesPanelsTests
 			s.StopMusic("music_a");
 			Assert.False(b.isPlaying);
 
-			// The delay is in clip lengths as samples at 44.1 kHz: 100 x 800 samples = 1.8 s, then click.wav's 0.1 s.
-			s.PlaySound(ResourceSource.plug, "click", delay: 100);
-			play.Do("wait 1");
+			// The delay is in seconds: 1 s, then click.wav's 0.1 s.
+			s.PlaySound(ResourceSource.plug, "click", delay: 1);
+			play.Do("wait 0.5");
 			Assert.True(s.mSounds[0].isPlaying && s.mSounds[0].time == 0f);
-			play.Do("wait 1.5");
+			play.Do("wait 1");
 			Assert.False(s.mSounds[0].isPlaying);
 
 			AudioSource[] all = s.mSounds.Concat(s.mMusics).ToArray();
@@ -168,11 +168,14 @@ public class ServicesPanelsTests
 			var scan = ui.OpenUI<ScanScanScanPanel>("scanscanscanpanel", ResourceSource.game, Anchor.Full_Screen, UILayer.Top).GetComponent<RectTransform>();
 			var low = new GameObject("low", typeof(RectTransform));
 			ui.AddUI(low, Anchor.Right_Top, UILayer.Bottom);
-			ui.AddUI(new GameObject("third", typeof(RectTransform)), Anchor.Left_Bottom, 3);
+			var bar = new GameObject("third", typeof(RectTransform)).GetComponent<RectTransform>();
+			bar.sizeDelta = new Vector2(300, 120);
+			ui.AddUI(bar.gameObject, Anchor.Top_Horizontal_Full_Screen, 3);
 			Assert.Equal(new[] { "low", "prizepanel", "scanscanscanpanel", "third", "LoadingPanel" }, Names(main).Take(5));
 			Assert.True(prize.anchorMin == new Vector2(0.5f, 0.5f) && prize.anchorMax == prize.anchorMin);
 			Assert.True(scan.anchorMin == Vector2.zero && scan.anchorMax == Vector2.one && scan.sizeDelta == Vector2.zero);
 			Assert.Equal(Vector2.one, low.GetComponent<RectTransform>().anchorMin);
+			Assert.True(bar.anchorMin == new Vector2(0, 1) && bar.anchorMax == Vector2.one && bar.sizeDelta == new Vector2(0, 120));
 
 			UIManager.CloseUI("prizepanel");
 			UIManager.CloseUI(scan.gameObject);

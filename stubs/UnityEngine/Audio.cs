@@ -123,11 +123,6 @@ namespace UnityEngine
             PlayDelayed(0f);
         }
 
-        public void Play(ulong delay)
-        {
-            PlayDelayed(delay / 44100f);
-        }
-
         public void PlayDelayed(float delay)
         {
             mPlaying = clip != null;
