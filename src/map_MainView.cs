@@ -198,8 +198,7 @@ public class map_MainView : GameViewAbstract
                   },
                   () =>
                   {
-                      SingletonBehaviour<OpcodeManager>.Instance.RecordOperate("clickGuide");
-                      SingletonBehaviour<WebManager>.Instance.Open(string.Format("{0}/map.html?region={1}&storeId={2}", GameConfig.cServerAddress, string.Empty, _banners[0].store_num), true); ;
+                      map_GameManager.Instance.OpenMap(string.Empty, _banners[0].store_num);
                   }, "返回", "地图指引");
             }
         },
