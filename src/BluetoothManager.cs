@@ -94,8 +94,7 @@ public class BluetoothManager : SingletonBehaviour<BluetoothManager>
 
     private static string EscapeQueryValue(object value)
     {
-        string text = value == null ? string.Empty : value.ToString();
-        return WWW.EscapeURL(text);
+        return WWW.EscapeURL(value == null ? string.Empty : value.ToString());
     }
 
     private void Update()

@@ -24,17 +24,17 @@ public class CatAwardPanel : MonoBehaviour
         if (url != null && url != string.Empty)
         {
             SingletonBehaviour<WebManager>.Instance.Open(url, true);
-            SingletonBehaviour<LogicManager>.Instance.SentEvent("GameOver");
+            SingletonBehaviour<LogicManager>.Instance.SentEvent(LogicMsg.cGameOver);
         }
         else
         {
-            SingletonBehaviour<LogicManager>.Instance.SentEvent("GameOver");
+            SingletonBehaviour<LogicManager>.Instance.SentEvent(LogicMsg.cGameOver);
         }
 
     }
 
     private void OnCheckGiftButtonBtn()
     {
-        SingletonBehaviour<LogicManager>.Instance.SentEvent("GameOver");
+        SingletonBehaviour<LogicManager>.Instance.SentEvent(LogicMsg.cGameOver);
     }
 }

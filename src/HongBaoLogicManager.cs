@@ -42,7 +42,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
     private GameObject flyingHongBao;
 
   
-    private GameObject tipuiList;
+    private GameObject tipuiGo;
     jsondata_flyhb_findEnvelop envelop;
     jsondata_flyhb_findEnvelop_data envlop_data;
     jsondata_flyhb_findEnvelop_data selectFindEnvelopData;
@@ -87,10 +87,10 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
             {
                 if (checkTargetInScreen(flyingHongBao))
                 {
-                    if (tipuiList != null && tipuiList.activeSelf)
+                    if (tipuiGo != null && tipuiGo.activeSelf)
                     {
                         Debug.Log(321);
-                        tipuiList.SetActive(false);
+                        tipuiGo.SetActive(false);
                     }
 
                     if (checkTargetInLockArea(flyingHongBao, lockArea) && !isStop)
@@ -125,9 +125,9 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
                 }
                 else
                 {
-                    if (tipuiList != null && !tipuiList.activeSelf)
+                    if (tipuiGo != null && !tipuiGo.activeSelf)
                     {
-                        tipuiList.SetActive(true);
+                        tipuiGo.SetActive(true);
                     }
                 }
             }
@@ -175,7 +175,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
 
     public void hongbaoExit()
     {
-        SingletonBehaviour<LogicManager>.Instance.SentEvent("GameOver");
+        SingletonBehaviour<LogicManager>.Instance.SentEvent(LogicMsg.cGameOver);
 
     }
     /// <summary>
@@ -193,7 +193,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
         if (onlinFlag)
         {
             SingletonUI<LoadingPanel>.Instance.Open(string.Empty, 0, true);
-            SingletonBehaviour<MessageManager>.Instance.HttpSend("/game/envelopCount?customerId", SendFindEnvelopOK, SendFindEnvelopFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
+            SingletonBehaviour<MessageManager>.Instance.HttpSend(MsgUrl.MSG_Flyhb_EnvelopCount, SendFindEnvelopOK, SendFindEnvelopFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
         }
         else
         {
@@ -241,7 +241,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
     
         Debug.Log("红包打开中...");
         SingletonUI<LoadingPanel>.Instance.Open("福袋打开中,请耐心等待...", 0.5f, true);
-        SingletonBehaviour<MessageManager>.Instance.HttpSend("/redPocket/openRedPocket?customerId", CheckAwardOK, CheckAwardFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
+        SingletonBehaviour<MessageManager>.Instance.HttpSend(MsgUrl.MSG_Flyhb_EnvelopAward, CheckAwardOK, CheckAwardFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
     }
     void CheckAwardFaild(HttpRespondData respond)
     {
@@ -322,7 +322,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
         tipui.transform.SetParent(temPanel.transform);
         tipui.transform.localScale = Vector3.one;
         tipui.GetComponent<PointToTargetInUI>().Init(Camera.main, flyhb);
-        tipuiList=tipui;
+        tipuiGo=tipui;
     }
 
 
@@ -335,8 +335,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
         {
             Vector2 tempRangeV2 = UnityEngine.Random.insideUnitCircle * (maxR - minR);
             Vector2 tempPositionV2 = tempRangeV2.normalized * (minR + tempRangeV2.magnitude);
-            Vector3 tempPositionV3 = new Vector3(tempPositionV2.x, dropDis, tempPositionV2.y) + posZero;
-            tempVector3 = tempPositionV3;
+            tempVector3 = new Vector3(tempPositionV2.x, dropDis, tempPositionV2.y) + posZero;
             Debug.Log(tempVector3 + "posZero" + posZero);
         } while (outrange);
         return tempVector3;
@@ -417,7 +416,7 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
         InstanceUI<FlyHBHintPanel>.Instance.HideAllUI();
         Destroy(flyingHongBao);
         flyingHongBao = null;
-        Destroy(tipuiList);
+        Destroy(tipuiGo);
     }
 
     void randomFlying()
@@ -514,14 +513,14 @@ public class HongBaoLogicManager : SingletonBehaviour<HongBaoLogicManager>
     [Obsolete]
     public void OpenPrizePanel(string awardRes, string value, System.Action complete)
     {
-        GameObject ui = SingletonBehaviour<UIManager>.Instance.OpenUI<GameObject>("prizepanel", ResourceSource.game, Anchor.Center_Center, UILayer.Top);
+        SingletonBehaviour<UIManager>.Instance.OpenUI<GameObject>("prizepanel", ResourceSource.game, Anchor.Center_Center, UILayer.Top);
         InstanceUI<PrizePanel>.Instance.Open(awardRes, value, complete);
     }
 
     [Obsolete]
     public void OpenPrizePanel(string awardRes, string value, string reminder,string url, System.Action complete)
     {
-        GameObject ui = SingletonBehaviour<UIManager>.Instance.OpenUI<GameObject>("prizepanel", ResourceSource.game, Anchor.Center_Center, UILayer.Top);
+        SingletonBehaviour<UIManager>.Instance.OpenUI<GameObject>("prizepanel", ResourceSource.game, Anchor.Center_Center, UILayer.Top);
         InstanceUI<PrizePanel>.Instance.Open(awardRes, value, url, reminder, complete);
     }
     #endregion

@@ -123,14 +123,14 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
 
     public void hongbaoExit()
     {
-        SingletonBehaviour<LogicManager>.Instance.SentEvent("GameOver");
+        SingletonBehaviour<LogicManager>.Instance.SentEvent(LogicMsg.cGameOver);
     }
 
     public void GetFindEnvelop()
     {
         print("发送获取红包请求!");
         SingletonUI<LoadingPanel>.Instance.Open();
-        SingletonBehaviour<MessageManager>.Instance.HttpSend("/util/findEnvelopMsg?customerId", SendFindEnvelopOK, SendFindEnvelopFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
+        SingletonBehaviour<MessageManager>.Instance.HttpSend(MsgUrl.MSG_Flyhb_FindEnvelop, SendFindEnvelopOK, SendFindEnvelopFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID);
     }
 
     public void SendFindEnvelopOK(HttpRespondData respond)
@@ -170,7 +170,7 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
     {
         SingletonUI<LoadingPanel>.Instance.Open();
         Debug.Log("selectFindEnvelopData.id" + selectFindEnvelopData.id + "selectFindEnvelopData.envelopID" + selectFindEnvelopData.envelopID);
-        SingletonBehaviour<MessageManager>.Instance.HttpSend("/util/reportEnvelopeMsg?customerId;eId;pid", ReportEnvelopOK, ReportEnvelopFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID, selectFindEnvelopData.envelopID, selectFindEnvelopData.id);
+        SingletonBehaviour<MessageManager>.Instance.HttpSend(MsgUrl.MSG_Flyhb_ReportEnvelop, ReportEnvelopOK, ReportEnvelopFaild, EncryType.DES, Singleton<GlobalDataManager>.Instance.global_user_info.customID, selectFindEnvelopData.envelopID, selectFindEnvelopData.id);
     }
     public void ReportEnvelopOK(HttpRespondData respond)
     {
@@ -266,9 +266,7 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
             Vector2 randPos = UnityEngine.Random.insideUnitCircle * (maxR - minR);
             Vector2 pos2D = randPos.normalized * (minR + randPos.magnitude);
 
-            Vector3 tempDrop = new Vector3(pos2D.x, dropDis, pos2D.y) + posZero;
-
-            pos = tempDrop;
+            pos = new Vector3(pos2D.x, dropDis, pos2D.y) + posZero;
             Debug.Log(pos + "posZero" + posZero);
 
         } while (lockMaybe);
@@ -435,7 +433,7 @@ public class HongBaoLogicManager2 : SingletonBehaviour<HongBaoLogicManager>
     }
     public void OpenPrizePanel(string awardRes, string value, System.Action complete)
     {
-        GameObject panel = SingletonBehaviour<UIManager>.Instance.OpenUI<GameObject>("prizepanel", ResourceSource.game, Anchor.Center_Center, UILayer.Top, false);
+        SingletonBehaviour<UIManager>.Instance.OpenUI<GameObject>("prizepanel", ResourceSource.game, Anchor.Center_Center, UILayer.Top, false);
         InstanceUI<PrizePanel>.Instance.Open(awardRes, value, complete);
     }
     #endregion

@@ -92,8 +92,7 @@ public class Location_PC : Location
 {
     public override bool OpenGPS()
     {
-        string str = "{\"longitude\":\"104.0672153234\",\"latitude\":\"30.5456120001\"}";
-        SingletonBehaviour<LocationManager>.Instance.OnLocation(str);
+        SingletonBehaviour<LocationManager>.Instance.OnLocation("{\"longitude\":\"104.0672153234\",\"latitude\":\"30.5456120001\"}");
         return true;
     }
 }

@@ -92,9 +92,9 @@ public class MapNative
         if (!mMoveAnimating)
             return;
 
-        float la = Mathf.Lerp((float)(mCurrentDes.longitude * 1000), (float)(mMoveDes.longitude * 1000), mMoveCurrentFactor);
-        float lo = Mathf.Lerp((float)(mCurrentDes.latitude * 1000), (float)(mMoveDes.latitude * 1000), mMoveCurrentFactor);
-        mCurrentDes = new LocationCoor(lo * 0.001, la * 0.001);
+        float lng = Mathf.Lerp((float)(mCurrentDes.longitude * 1000), (float)(mMoveDes.longitude * 1000), mMoveCurrentFactor);
+        float lat = Mathf.Lerp((float)(mCurrentDes.latitude * 1000), (float)(mMoveDes.latitude * 1000), mMoveCurrentFactor);
+        mCurrentDes = new LocationCoor(lat * 0.001, lng * 0.001);
         MoveToLatLng(mCurrentDes.latitude, mCurrentDes.longitude);
         if (mMoveCurrentFactor >= 1)
             StopMoveAnimation();

@@ -56,9 +56,9 @@ public class MapRender : MonoBehaviour
         }
 
         this.mMapCamera.orthographic = true;
-        this.mMapCamera.orthographicSize = (float)(height/2);
+        this.mMapCamera.orthographicSize = height/2;
 
-        this.transform.localScale = new Vector3((float)this.mMapCamera.pixelWidth, (float)this.mMapCamera.pixelHeight, 1);
+        this.transform.localScale = new Vector3(this.mMapCamera.pixelWidth, this.mMapCamera.pixelHeight, 1);
         this.GetComponent<Renderer>().material.mainTexture = mMapTexture;
 
         mMapManager.mMapNative.SetMapSize(wight, height);

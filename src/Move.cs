@@ -42,8 +42,7 @@ public class Move : MonoBehaviour
     
     GameObject qiandaiIcon(Transform trans)
     {
-        GameObject go = trans.gameObject;
-        return go;
+        return trans.gameObject;
     }
 
     #region 动画设置
@@ -63,9 +62,7 @@ public class Move : MonoBehaviour
         float fY = this.transform.localPosition.y
             - 4;
         float fZ = this.transform.localPosition.z;
-        Vector3 va3Go = new Vector3(fX, fY, fZ);
-       Camera camera =  Camera.main;
-        return va3Go;
+        return new Vector3(fX, fY, fZ);
     }
     #endregion
 }

@@ -10,7 +10,7 @@ public class NativeManager : SingletonBehaviour<NativeManager>
     /// One multicast delegate per message table; every listener added to a table runs on each
     /// message.
     /// </summary>
-    private Dictionary<string, Action<string>> keyValuePairs = new Dictionary<string, Action<string>>();
+    private Dictionary<string, Action<string>> tableActions = new Dictionary<string, Action<string>>();
 
     protected override void DoInit()
     {
@@ -95,9 +95,9 @@ public class NativeManager : SingletonBehaviour<NativeManager>
         Debug.LogError("Android_Log ---> [msgTable] : " + msgTable + "[msgValue] : " + msgValue);
 
         // Messages with no table or an unregistered table are ignored without error.
-        if (msgTable != null && keyValuePairs.ContainsKey(msgTable))
+        if (msgTable != null && tableActions.ContainsKey(msgTable))
         {
-            keyValuePairs[msgTable]?.Invoke(msgValue);
+            tableActions[msgTable]?.Invoke(msgValue);
         }
     }
 
@@ -109,13 +109,13 @@ public class NativeManager : SingletonBehaviour<NativeManager>
     public void addAction(string table, Action<string> action)
     {
         // Adding the same action twice makes it run twice per message.
-        if (keyValuePairs.ContainsKey(table))
+        if (tableActions.ContainsKey(table))
         {
-            keyValuePairs[table] += action;
+            tableActions[table] += action;
         }
         else
         {
-            keyValuePairs.Add(table, action);
+            tableActions.Add(table, action);
         }
     }
 
@@ -126,11 +126,11 @@ public class NativeManager : SingletonBehaviour<NativeManager>
     /// <param name="action"></param>
     public void removeAction(string table, Action<string> action)
     {
-        if (keyValuePairs.ContainsKey(table))
+        if (tableActions.ContainsKey(table))
         {
             // The key stays after its last listener is removed, holding a null delegate; the
             // null-conditional invoke skips it.
-            keyValuePairs[table] -= action;
+            tableActions[table] -= action;
         }
     }
 

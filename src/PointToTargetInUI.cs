@@ -82,7 +82,6 @@ public class PointToTargetInUI : MonoBehaviour {
         v = Quaternion.Inverse(Quaternion.Euler(cameraTran.eulerAngles)) * v;
         //计算箭头方向角
         float finalAngle = Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg;
-        float backFlagAngle = Mathf.Atan2(v.z, v.x) * Mathf.Rad2Deg;
 
 
         if (Mathf.Abs(v.z) > z)

@@ -17,7 +17,7 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 		{
 			return res as T;
 		}
-		go = (GameObject)Instantiate(go);
+		go = Instantiate(go);
 		go.name = name;
 		return component ? go.GetComponent(typeof(T)) as T : go as T;
 	}

@@ -196,6 +196,6 @@ public class ScanMainLogic : MonoBehaviour
 
     public void ExitGame()
     {
-        SingletonBehaviour<LogicManager>.Instance.SentEvent("GameOver");
+        SingletonBehaviour<LogicManager>.Instance.SentEvent(LogicMsg.cGameOver);
     }
 }

@@ -53,7 +53,7 @@ public class WebManager : SingletonBehaviour<WebManager>
         if (!success)
         {
             Debug.Log("Something wrong in webview loading: " + errorMessage);
-            Destroy(mUniWebObj.gameObject);
+            Destroy(mUniWebObj);
         }
     }
 

@@ -14,8 +14,8 @@ public class WindowsNativeManager : NativeManager
     public override void GetNativeInfo()
     {
         // Builds a random token of 1000000 followed by four digits, e.g. 42 gives 10000000042.
-        string a = "1000000" + Random.Range(0, 9999).ToString("0000");
-        CallBack_NativeInfo("{\"token\":\"" + a + "\",\"vip\":\"1\",\"enterSceneID\":\"1007\",\"packageID\":\"com.test.map\"}");
+        string token = "1000000" + Random.Range(0, 9999).ToString("0000");
+        CallBack_NativeInfo("{\"token\":\"" + token + "\",\"vip\":\"1\",\"enterSceneID\":\"1007\",\"packageID\":\"com.test.map\"}");
     }
 
     public override void QuitPlug(bool isExit = false)

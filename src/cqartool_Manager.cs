@@ -43,10 +43,10 @@ public class cqartool_Manager : MonoBehaviour
         Debug.Log( "AR Init!");
         foreach (cq_ARData ardata in ARData)
         {
-            var obj1 = EasyARTools.CreateTarget<ImageTargetBehaviour>(ardata.ARImagePath, Vector2.zero, ResourceSource.lobby);
-            obj1.Name = ardata.ARName;
-            obj1.TargetFound += Onlock;
-            obj1.TargetLost += OnLost;
+            var target = EasyARTools.CreateTarget<ImageTargetBehaviour>(ardata.ARImagePath, Vector2.zero, ResourceSource.lobby);
+            target.Name = ardata.ARName;
+            target.TargetFound += Onlock;
+            target.TargetLost += OnLost;
         }
       
     }

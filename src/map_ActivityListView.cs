@@ -16,7 +16,7 @@ public class map_ActivityListView : GameViewAbstract
 
     public Text title;
     public Text NoActivitTip;
-    public string Regist;
+    public string Region;
     public Button closeButton;
     public RectTransform smoke;
     public Transform bannerPrent;
@@ -49,7 +49,7 @@ public class map_ActivityListView : GameViewAbstract
     {
 
         title.text = name;
-        Regist = name;
+        Region = name;
         if (name == null)
             return;
 
@@ -85,7 +85,7 @@ public class map_ActivityListView : GameViewAbstract
         /// 弹出福袋介绍
         var _GameHintView = map_GameManager.Instance.gameViewManager.OpenView<map_GameHintView>();
         _GameHintView.Init("提示", false);
-        _GameHintView.gameInfo.text = _GameHintView.gameInfo.text.Replace("xxx区", Regist);
+        _GameHintView.gameInfo.text = _GameHintView.gameInfo.text.Replace("xxx区", Region);
 
         if (bannerTitleList != null && bannerTitleList.Count > 0)
             NoActivitTip.gameObject.SetActive(false);

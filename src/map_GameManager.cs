@@ -61,8 +61,7 @@ public class map_GameManager : MonoBehaviour
     }
 
     void clearUIParent(){
-        int i = UIparent.transform.childCount-1;
-        for (; i >= 0; i--)
+        for (int i = UIparent.transform.childCount-1; i >= 0; i--)
         {
             Destroy(UIparent.transform.GetChild(i).gameObject);
         }

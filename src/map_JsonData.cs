@@ -42,8 +42,7 @@ public class map_ActivityBannerData
     public Vector2 getLocaltion()
     {
         string[] parts = store_loc.Split(',');
-        Vector2 location = new Vector2(float.Parse(parts[0]), float.Parse(parts[1]));
-        return location;
+        return new Vector2(float.Parse(parts[0]), float.Parse(parts[1]));
     }
 }
 

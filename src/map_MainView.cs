@@ -130,8 +130,7 @@ public class map_MainView : GameViewAbstract
 
         //位置选择
         Vector2 pos = Vector2.zero;
-        Vector3 aclerometer = Input.acceleration;
-        pos.y = aclerometer.y;
+        pos.y = Input.acceleration.y;
         pos.x = Input.acceleration.x;
         mapRectTransform.anchoredPosition = Vector2.Lerp(mapRectTransform.anchoredPosition, pos * 70, 0.3f);
     }

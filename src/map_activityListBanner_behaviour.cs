@@ -16,7 +16,7 @@ public class map_activityListBanner_behaviour : BannerInterface
 
         SingletonBehaviour<OpcodeManager>.Instance.RecordOperate(activityBannerData.store_num);
 
-        string regist = map_GameManager.Instance.gameViewManager.OpenView<map_ActivityListView>(MapView.ActivityListView.ToString()).Regist;
+        string region = map_GameManager.Instance.gameViewManager.OpenView<map_ActivityListView>(MapView.ActivityListView.ToString()).Region;
         map_GameManager.Instance.httpManager.Http_getStore(data =>
         {
 
@@ -42,7 +42,7 @@ public class map_activityListBanner_behaviour : BannerInterface
                     map_GameManager.Instance.OpenMap(string.Empty, activityData[0].store_num);
                 },null, "地图指引");
             }
-        }, map_GameManager.Instance.httpErr, regist, activityBannerData.store_num);
+        }, map_GameManager.Instance.httpErr, region, activityBannerData.store_num);
         
 
     }

@@ -1,4 +1,4 @@
-// Issue 7: sound, web view, phone camera, goods, UI panels, banners, view pool, plug-in config, scene infos.
+// Sound, web view, phone camera, goods, UI panels, banners, view pool, plug-in config, scene infos.
 using System;
 using System.IO;
 using System.Linq;

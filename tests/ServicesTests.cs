@@ -31,8 +31,7 @@ public class ServicesTests
         {
             foreach (bool self in new[] { true, false })
             {
-                var pc = Scan(self);
-                Assert.Equal(new[] { "True " }, pc);
+                Assert.Equal(new[] { "True " }, Scan(self));
                 Assert.NotNull(play.Find(Panel));
                 play.Do("wait 0.1");
                 Assert.Null(play.Find(Panel));
@@ -61,11 +60,11 @@ public class ServicesTests
     {
         using (var play = new Play("map", "{}", "Android"))
         {
-            var got = Scan(true);
+            Scan(true);
             play.Do("send BluetoothManager OnRequestBluetoothIsEnableCallBack 0", "click " + Panel + "/Cancel", "wait 0.1");
             Assert.Null(play.Find(Panel));
             Assert.DoesNotContain("getInstance.OnScanStop()", Calls);
-            got = Scan(false);
+            var got = Scan(false);
             play.Do("send BluetoothManager OnRequestBluetoothIsEnableCallBack 1", "wait 14.5");
             Assert.True(play.Shown(Panel + "/Loading"));
             Assert.Empty(got);

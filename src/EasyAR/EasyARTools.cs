@@ -1,4 +1,4 @@
-// The project's own EasyAR helper (shared/GAPS.md): starts the AR tracker, makes image targets from StreamingAssets pictures.
+// The project's own EasyAR helper: starts the AR tracker, makes image targets from StreamingAssets pictures.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources, assets and Instantiate (Unity engine): loads the Resources folder beside the
-// program (.txt, .wav, .png, and .prefab/.asset files in the JSON format of the project's DESIGN.md) and copies objects.
+// program (.txt, .wav, .png, and .prefab/.asset files in the stand-in's JSON format) and copies objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
