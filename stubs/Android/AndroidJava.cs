@@ -9,8 +9,6 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         public static readonly List<string> Calls = new List<string>();
-        // Host API: answers by "Class.method" (or "Class.field"); anything else answers default.
-        public static readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
         readonly string className;
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
@@ -28,7 +26,6 @@ namespace UnityEngine
             string line = args == null ? key : key + "(" + string.Join(", ", args.Select(Arg)) + ")";
             Calls.Add(line);
             Console.WriteLine("android: " + line);
-            if (Answers.TryGetValue(key, out object v)) return (T)v;
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(member);
             return default(T);
         }
@@ -42,7 +39,6 @@ namespace UnityEngine
         public static void Reset()
         {
             Calls.Clear();
-            Answers.Clear();
         }
     }
 

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public int samples { get; private set; }
         public int frequency { get; private set; }
-        public int channels { get; private set; }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
 
         public static AudioClip FromWav(string name, byte[] wav)
@@ -27,7 +26,6 @@ namespace UnityEngine
                 int body = pos + 8;
                 if (id == "fmt " && body + 16 <= wav.Length)
                 {
-                    clip.channels = System.BitConverter.ToUInt16(wav, body + 2);
                     clip.frequency = System.BitConverter.ToInt32(wav, body + 4);
                     blockAlign = System.BitConverter.ToUInt16(wav, body + 12);
                 }

@@ -167,13 +167,12 @@ namespace UnityEngine
                 return type == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(type);
             }
             if (type.IsEnum) return v.Type == JTokenType.String ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (int)v);
-            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color) || type == typeof(Vector4))
+            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color))
             {
                 float[] n = v.Select(x => (float)x).ToArray();
                 float at(int i, float d) => i < n.Length ? n[i] : d;
                 if (type == typeof(Vector2)) return new Vector2(at(0, 0), at(1, 0));
                 if (type == typeof(Vector3)) return new Vector3(at(0, 0), at(1, 0), at(2, 0));
-                if (type == typeof(Vector4)) return new Vector4(at(0, 0), at(1, 0), at(2, 0), at(3, 0));
                 return new Color(at(0, 0), at(1, 0), at(2, 0), at(3, 1));
             }
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))

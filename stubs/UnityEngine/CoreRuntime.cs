@@ -10,7 +10,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get { return time; } }
         public static int frameCount { get; internal set; }
@@ -49,12 +48,11 @@ namespace UnityEngine
         public struct Scene
         {
             public string name { get; internal set; }
-            public int buildIndex { get; internal set; }
         }
 
         public static class SceneManager
         {
-            public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName, buildIndex = Engine.sceneNames.IndexOf(Engine.sceneName) }; }
+            public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName }; }
             public static void LoadScene(string name) { Engine.pendingScene = name; }
         }
     }
@@ -63,7 +61,6 @@ namespace UnityEngine
     {
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
-        internal static readonly List<string> sceneNames = new List<string>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string sceneName = "", pendingScene;
 
@@ -135,7 +132,6 @@ namespace UnityEngine
         {
             WWW.WaitPending();
             if (pendingScene != null) LoadPendingScene();
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
@@ -178,7 +174,6 @@ namespace UnityEngine
     {
         public static void RegisterScene(string name, Action build)
         {
-            if (!Engine.sceneNames.Contains(name)) Engine.sceneNames.Add(name);
             Engine.scenes[name] = build;
         }
         // Loads a scene now, as the player does for its first scene.
@@ -201,7 +196,6 @@ namespace UnityEngine
             Engine.coroutines.Clear();
             Engine.invokes.Clear();
             Engine.destroyQueue.Clear();
-            Engine.sceneNames.Clear();
             Engine.scenes.Clear();
             Engine.sceneName = "";
             Engine.pendingScene = null;

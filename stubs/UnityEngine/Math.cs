@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's math types (Unity engine): Vector2, Vector3, Vector4, Quaternion, Mathf, Color, Rect, Random.
+// Stand-in for UnityEngine's math types (Unity engine): Vector2, Vector3, Quaternion, Mathf, Color, Rect, Random.
 using System;
 using System.Globalization;
 
@@ -57,12 +57,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z); }
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
         public override string ToString() { return "(" + Mathf.F(x) + ", " + Mathf.F(y) + ", " + Mathf.F(z) + ")"; }
-    }
-
-    public struct Vector4
-    {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
     public struct Quaternion

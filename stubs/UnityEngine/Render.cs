@@ -167,13 +167,10 @@ namespace UnityEngine
 
         public static RenderTexture active { get; set; }
 
-        public int depth;
-
         public RenderTexture(int width, int height, int depth)
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
         }
 
         public bool IsCreated()
@@ -229,7 +226,6 @@ namespace UnityEngine
         public string deviceName;
         public int requestedWidth;
         public int requestedHeight;
-        public float requestedFPS;
 
         public bool isPlaying { get; private set; }
 
@@ -238,7 +234,6 @@ namespace UnityEngine
             this.deviceName = deviceName;
             this.requestedWidth = requestedWidth;
             this.requestedHeight = requestedHeight;
-            this.requestedFPS = requestedFPS;
             width = 16;
             height = 16;
         }
